@@ -12,8 +12,7 @@ using System.Resources;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Microsoft.Practices.Unity;
-using Microsoft.Practices.Unity.Configuration;
+using Unity;
 using Fenrazo.Applications.Framework;
 using Fenrazo.Applications.Shell.Features;
 using Fenrazo.Applications.Shell.Interfaces;
@@ -646,7 +645,7 @@ namespace Fenrazo.Applications.Shell
                 {
                     // Only module assemblies whose full name starts with this prefix contribute
                     // resources, and the entry assembly is not added a second time.
-                    if (ReferenceEquals(assembly, currentAssembly) || !assembly.FullName.StartsWith("Drasalix.Siui"))
+                    if (ReferenceEquals(assembly, currentAssembly) || !assembly.FullName.StartsWith("Fenrazo.Applications"))
                     {
                         continue;
                     }

@@ -5,7 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Microsoft.Practices.Unity;
+using Unity;
 using Fenrazo.Applications.Framework;
 using Fenrazo.Applications.Shell.Controllers;
 using Fenrazo.Applications.Shell.Features;

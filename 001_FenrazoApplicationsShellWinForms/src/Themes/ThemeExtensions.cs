@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using Fenrazo.Applications.Framework;
 using Fenrazo.Applications.Shell.Interfaces;
 using Fenrazo.Applications.Shell.WinForms.Properties;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Fenrazo.Applications.Shell.WinForms.Themes
 {

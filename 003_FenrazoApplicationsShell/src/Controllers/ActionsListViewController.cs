@@ -15,7 +15,6 @@ using Fenrazo.Applications.Shell.Extensions;
 using Fenrazo.Applications.Shell.Interfaces;
 using Fenrazo.Applications.Shell.Permissions;
 using Fenrazo.Applications.Shell.Properties;
-using Fenrazo.Applications.Shell.Utility;
 using Microsoft.Practices.ObjectBuilder2;
 using Orientation = Fenrazo.Applications.Shell.Enums.Orientation;
 
