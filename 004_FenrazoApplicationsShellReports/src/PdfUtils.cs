@@ -36,7 +36,7 @@ namespace Fenrazo.Applications.Shell.Reports
             if (filesToConcat.Count > 0)
             {
                 int totalPageNumber = 0;
-                List<Dictionary<string, object>> bookmarks = new List<Dictionary<string, object>>();
+                List<System.util.INullValueDictionary<string, object>> bookmarks = new List<System.util.INullValueDictionary<string, object>>();
                 string destinationFile = fileName;
 
                 Document document = null;
@@ -48,7 +48,7 @@ namespace Fenrazo.Applications.Shell.Reports
                     {
                         PdfReader reader = new PdfReader(fromFile);
                         int currentPageNumber = reader.NumberOfPages;
-                        IList<Dictionary<string, object>> bookmark = SimpleBookmark.GetBookmark(reader);
+                        IList<System.util.INullValueDictionary<string, object>> bookmark = SimpleBookmark.GetBookmark(reader);
 
                         if (bookmark != null)
                         {
@@ -141,7 +141,6 @@ namespace Fenrazo.Applications.Shell.Reports
 
             if (!string.IsNullOrWhiteSpace(details.StencilNo))
             {
-                appearance.ReasonCaption = "Parafa: ";
                 appearance.Reason = details.StencilNo;
             }
 
@@ -160,7 +159,7 @@ namespace Fenrazo.Applications.Shell.Reports
             // Signs through CAPI, so the private key stays in the Windows certificate store. There
             // is no CRL, OCSP or timestamp, and an estimated size of 0 lets iText choose the
             // reserved space.
-            MakeSignature.SignDetached(appearance, externalSignature, new Org.BouncyCastle.X509.X509Certificate[] { x }, null, null, null, 0, CryptoStandard.CMS);
+            MakeSignature.SignDetached(appearance, externalSignature, new Org.BouncyCastle.X509.X509Certificate[] { x }, null, null, null, 0, CryptoStandard.Cms);
 
             return true;
         }

@@ -122,6 +122,15 @@ namespace Fenrazo.Applications.Framework.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to The user name or the password is wrong..
+        /// </summary>
+        public static string MessageInvalidLogin {
+            get {
+                return ResourceManager.GetString("MessageInvalidLogin", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to No printer is installed, or the print spooler is not running..
         /// </summary>
         public static string MessagePrinterNotInstalled {
