@@ -58,10 +58,13 @@ namespace Fenrazo.Applications.Shell
             }
         }
 
+        /// <summary>
+        /// The unity section, read from the configuration's file (Mono's System.Configuration
+        /// does not keep the raw XML of a section it ignores).
+        /// </summary>
         private static XElement GetSection(System.Configuration.Configuration configuration)
         {
-            var raw = configuration.GetSection(SectionName)?.SectionInformation.GetRawXml();
-            return string.IsNullOrEmpty(raw) ? new XElement(SectionName) : XElement.Parse(raw);
+            return XDocument.Load(configuration.FilePath).Root?.Element(SectionName) ?? new XElement(SectionName);
         }
 
         private static Assembly LoadAssembly(string name)

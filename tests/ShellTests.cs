@@ -1,0 +1,10 @@
+using Xunit;
+
+namespace Fenrazo.Applications.Tests
+{
+    public class ShellTests
+    {
+        public interface IGreeter { }
+        public class Greeter : IGreeter { }
+    }
+}
