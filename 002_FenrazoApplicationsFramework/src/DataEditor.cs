@@ -41,6 +41,7 @@ namespace Fenrazo.Applications.Framework
         private char passwordChar;
         private CharacterCasing characterCasing = CharacterCasing.Normal;
         private bool focused;
+        private string committedDate;
 
         public DataEditor()
         {
@@ -268,7 +269,8 @@ namespace Fenrazo.Applications.Framework
             {
                 if (IsDateStyle)
                 {
-                    editor.Text = value == null ? string.Empty : Convert.ToDateTime(value).ToString("d", CultureInfo.CurrentCulture);
+                    editor.Text = committedDate = value == null ? string.Empty : Convert.ToDateTime(value).ToString("d", CultureInfo.CurrentCulture);
+                    OnTextChanged(EventArgs.Empty);
                     return;
                 }
                 var comboBox = editor as ComboBox;
@@ -325,6 +327,7 @@ namespace Fenrazo.Applications.Framework
                 };
                 filter.TextChanged += (sender, e) => fill();
                 fill();
+                if (list.Items.Count > 0) list.SelectedIndex = 0;
                 list.DoubleClick += (sender, e) => selector.DialogResult = DialogResult.OK;
                 var ok = new Button { Text = Properties.Resources.ButtonOK, DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
                 selector.Controls.Add(list);
@@ -420,7 +423,7 @@ namespace Fenrazo.Applications.Framework
 
             if (style == DataEditorStyle.EllipsisEdit || style == DataEditorStyle.ButtonEditor || style == DataEditorStyle.Date || style == DataEditorStyle.DateEditor)
             {
-                ellipsisButton = new Button { Text = IsDateStyle ? "▾" : "...", Dock = DockStyle.Right, Width = 22, FlatStyle = FlatStyle.Flat, TabStop = false };
+                ellipsisButton = new Button { Text = "...", Dock = DockStyle.Right, Width = 22, FlatStyle = FlatStyle.Flat, TabStop = false };
                 ellipsisButton.FlatAppearance.BorderSize = 0;
                 ellipsisButton.Click += OnEllipsisButtonClick;
                 Controls.Add(ellipsisButton);
@@ -432,6 +435,9 @@ namespace Fenrazo.Applications.Framework
             ApplyColors();
         }
 
+        /// <summary>
+        /// Takes the typed date; TextChanged is raised only when it differs from the last one.
+        /// </summary>
         private void CommitDate()
         {
             var date = Value;
@@ -439,7 +445,11 @@ namespace Fenrazo.Applications.Framework
             {
                 editor.Text = ((DateTime)date).ToString("d", CultureInfo.CurrentCulture);
             }
-            OnTextChanged(EventArgs.Empty);
+            if (editor.Text != committedDate)
+            {
+                committedDate = editor.Text;
+                OnTextChanged(EventArgs.Empty);
+            }
         }
 
         private void OnEllipsisButtonClick(object sender, EventArgs e)
