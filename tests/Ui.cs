@@ -29,7 +29,7 @@ namespace Fenrazo.Applications.Tests
                 if (form == null) return;
                 handlers.Dequeue();
                 handled.Add(form);
-                next.Value(form);
+                form.BeginInvoke(new Action(() => next.Value(form)));
             };
             timer.Start();
         }
@@ -62,6 +62,18 @@ namespace Fenrazo.Applications.Tests
             return (T)parent.Controls.Find(name, true).Single();
         }
 
+        /// <summary>
+        /// Every control of the type inside the parent.
+        /// </summary>
+        public static IEnumerable<T> All<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (child is T) yield return (T)child;
+                foreach (var inner in All<T>(child)) yield return inner;
+            }
+        }
+
         public static void Click(Control parent, string text)
         {
             Find(parent, text).PerformClick();
@@ -69,13 +81,7 @@ namespace Fenrazo.Applications.Tests
 
         private static Button Find(Control parent, string text)
         {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c as Button }.Concat(c.HasChildren ? new[] { FindOrNull(c, text) } : new Button[0]))
-                .FirstOrDefault(b => b != null && b.Text.Replace("&", "") == text.Replace("&", "")) ?? throw new InvalidOperationException("No button " + text);
-        }
-
-        private static Button FindOrNull(Control parent, string text)
-        {
-            try { return Find(parent, text); } catch (InvalidOperationException) { return null; }
+            return All<Button>(parent).FirstOrDefault(b => b.Text.Replace("&", "") == text.Replace("&", "")) ?? throw new InvalidOperationException("No button " + text);
         }
 
         public void Dispose()
