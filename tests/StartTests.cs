@@ -1,0 +1,139 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Fenrazo.Applications.Framework;
+using Fenrazo.Applications.Shell;
+using Fenrazo.Applications.Shell.Permissions;
+using Fenrazo.Applications.Shell.Services;
+using Unity;
+using Xunit;
+using ShellSettings = Fenrazo.Applications.Shell.Properties.Settings;
+
+namespace Fenrazo.Applications.Tests
+{
+    public class StartTests
+    {
+        public StartTests()
+        {
+            TestModules.Ensure();
+            Configuration.SetupCulture("en-US");
+        }
+
+        private static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+        }
+
+        [Fact]
+        public void TheProgramStartsUpToTheLoginStep()
+        {
+            var program = Path.GetFullPath(Path.Combine(Application.StartupPath, "..", "..", "bin", "Debug", "Fenrazo.Applications.exe"));
+            var log = Path.Combine(Path.GetDirectoryName(Log.FileName), "Fenrazo.Applications.log");
+            var before = File.Exists(log) ? new FileInfo(log).Length : 0;
+            var start = new ProcessStartInfo("mono", "\"" + program + "\"") { UseShellExecute = false, WorkingDirectory = Path.GetDirectoryName(program) };
+            using (var process = Process.Start(start))
+            {
+                try
+                {
+                    var text = string.Empty;
+                    for (var i = 0; i < 600 && !text.Contains("Run login startup service"); i++)
+                    {
+                        Thread.Sleep(100);
+                        using (var reader = new StreamReader(new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                        {
+                            reader.BaseStream.Seek(before, SeekOrigin.Begin);
+                            text = reader.ReadToEnd();
+                        }
+                    }
+                    var steps = new[] { "Displaying splash screen", "Configuring application components", "Displaying main application form", "Initializing database connection", "Run login startup service" };
+                    var positions = steps.Select(step => text.IndexOf(step, StringComparison.Ordinal)).ToList();
+                    Assert.DoesNotContain(-1, positions);
+                    Assert.Equal(positions.OrderBy(p => p), positions);
+                    Assert.False(process.HasExited);
+                }
+                finally
+                {
+                    process.Kill();
+                }
+            }
+        }
+
+        [Fact]
+        public void ExitAsksAndDontShowAgainIsStored()
+        {
+            ShellSettings.Default.ConfirmAppClose = true;
+            using (var form = new MainForm())
+            using (var ui = new Ui().On<MessageForm>(f =>
+            {
+                ui_Messages(f);
+                Ui.All<CheckBox>(f).Single().Checked = true;
+                Ui.Click(f, "Cancel");
+            }))
+            {
+                form.Show();
+                form.Close();
+                Assert.True(form.Visible);
+                Assert.False(ShellSettings.Default.ConfirmAppClose);
+                form.Close();
+                Assert.True(form.IsDisposed || !form.Visible);
+            }
+            ShellSettings.Default.ConfirmAppClose = true;
+            ShellSettings.Default.Save();
+        }
+
+        private static void ui_Messages(MessageForm form)
+        {
+            Assert.Equal("Do you want to close the application?", form.MessageLabel.Text);
+        }
+
+        [Fact]
+        public void OperateDateMustNotBeFutureAndMustHaveAContract()
+        {
+            FrameworkTests.UseTestDatabase();
+            var today = DateTime.Today;
+            ((IUnityContainer)Host.Container).RegisterType<IStatusProvider, StatusProvider>();
+            Thread.CurrentPrincipal = new UserPrincipal(1, "admin", null) { OperateDate = today };
+            Execute("DELETE FROM contracts; INSERT INTO contracts (contract_no, valid_from, valid_to) VALUES ('T-1', @from, @to)", today.AddDays(-10), today.AddDays(-5));
+            try
+            {
+                using (var form = new MainForm())
+                using (var ui = new Ui().Answer("OK").Answer("OK"))
+                {
+                    form.Show();
+                    form.Configure();
+                    var editor = Field<DataEditor>(form, "dataEditorOperateDate");
+                    Assert.Equal(today, editor.Value);
+                    editor.Value = today.AddDays(1);
+                    Assert.Equal(today, editor.Value);
+                    editor.Value = today.AddDays(-20);
+                    editor.Value = today.AddDays(-7);
+                    Assert.Equal(new[] { "The operate date cannot be later than today.", "There is no valid contract for this operate date." }, ui.Messages);
+                    Assert.Equal(today.AddDays(-7), editor.Value);
+                }
+            }
+            finally
+            {
+                Execute("DELETE FROM contracts", null, null);
+            }
+        }
+
+        private static void Execute(string sql, DateTime? from, DateTime? to)
+        {
+            lock (Database.Connection)
+            {
+                var opened = Database.Open();
+                using (var command = new Npgsql.NpgsqlCommand(sql, Database.Connection))
+                {
+                    command.Parameters.AddWithValue("from", (object)from ?? DBNull.Value);
+                    command.Parameters.AddWithValue("to", (object)to ?? DBNull.Value);
+                    command.ExecuteNonQuery();
+                }
+                if (opened) Database.Close();
+            }
+        }
+    }
+}
