@@ -55,6 +55,7 @@ namespace Fenrazo.Applications.Framework
             HighlightBackColor = SystemColors.Highlight;
             HighlightForeColor = SystemColors.HighlightText;
             BackColor = SystemColors.Window;
+            ForeColor = SystemColors.WindowText;
             AllowFilter = true;
             AutoSort = true;
             Size = new Size(150, 22);

@@ -54,7 +54,7 @@ namespace Fenrazo.Applications.Shell.WinForms.Forms
         public void SetMessage(string message)
         {
             labelStatus.Text = message;
-            labelStatus.Refresh();
+            Refresh();
         }
 
         protected override void OnPaint(PaintEventArgs e)

@@ -5,7 +5,7 @@ namespace Fenrazo.Applications.Shell.Controllers
 {
     /// <summary>
     /// Opens a form as an MDI child and drives it: OnInitialize, OnSetupEventsBeforeBinding and
-    /// OnLoadData run before it is shown.
+    /// OnLoadData run before it is shown in the parent's colour theme.
     /// </summary>
     public class ScreenController<TForm, TParameters> : IScreenController
         where TForm : Form, new()
@@ -30,6 +30,7 @@ namespace Fenrazo.Applications.Shell.Controllers
             OnInitialize();
             OnSetupEventsBeforeBinding();
             OnLoadData();
+            (mdiParent as Interfaces.IColorTheme)?.ApplyColors(Form);
             Form.Show();
             return this;
         }
