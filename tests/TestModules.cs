@@ -5,7 +5,7 @@ using Fenrazo.Applications.Shell;
 namespace Fenrazo.Applications.Tests
 {
     /// <summary>
-    /// Loads and configures the WinForms and Reports modules once, as the program's start does.
+    /// Loads and configures the WinForms, Reports and Example modules once, as the program's start does.
     /// </summary>
     internal static class TestModules
     {
@@ -15,7 +15,7 @@ namespace Fenrazo.Applications.Tests
         {
             if (configured) return;
             configured = true;
-            foreach (var assembly in new[] { typeof(Shell.WinForms.Services.SplashScreen).Assembly, typeof(Shell.Reports.PdfUtils).Assembly })
+            foreach (var assembly in new[] { typeof(Shell.WinForms.Services.SplashScreen).Assembly, typeof(Shell.Reports.PdfUtils).Assembly, typeof(Shell.Example.UsersShellFeature).Assembly })
             {
                 var configuration = Configuration.GetEmbeddedConfiguration(assembly, "unity.config");
                 HostConfig.LoadModules(configuration, Configuration.LoadedModuleAssemblies, assembly.GetName().Name);
