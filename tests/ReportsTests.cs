@@ -104,6 +104,23 @@ namespace Fenrazo.Applications.Tests
         }
 
         [Fact]
+        public void CustomFilterWithoutItsTypeNameIsAnError()
+        {
+            var file = Path.Combine(Application.StartupPath, "Fenrazo.Applications.BadReports.dll");
+            var parameters = new System.CodeDom.Compiler.CompilerParameters(new[] { typeof(DefinedReportAttribute).Assembly.Location }, file);
+            var source = "[assembly: Fenrazo.Applications.Shell.Reports.Crystal.DefinedReport(ReportName = \"Bad\", ValidFromString = \"2020-01-01\", CustomFilter = \"x\")]";
+            Assert.Empty(new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(parameters, source).Errors);
+            try
+            {
+                Assert.Throws<System.Configuration.ConfigurationErrorsException>(() => Names(new DateTime(2020, 1, 1), new DateTime(2020, 1, 2)));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void ReportDatesParseInBothFormats()
         {
             var report = new DefinedReportAttribute { ValidFromString = "2020-02-03", ValidToString = "04.05.2021" };
