@@ -34,7 +34,7 @@ namespace Fenrazo.Applications.Shell.WinForms.Forms
             {
                 listComponents.Columns.Add(header, header == "Name" || header == "License" ? 150 : 90);
             }
-            var footer = new Footer();
+            var footer = new Footer { Width = ClientSize.Width };
             var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Size = new Size(88, 28), Location = new Point(540, 8), Anchor = AnchorStyles.Top | AnchorStyles.Right };
             footer.Controls.Add(ok);
             AcceptButton = ok;
