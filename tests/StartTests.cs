@@ -62,6 +62,66 @@ namespace Fenrazo.Applications.Tests
             }
         }
 
+        private const string StartupModule = @"
+using System.IO;
+using Fenrazo.Applications.Shell.Services;
+namespace StartupModule
+{
+    public class Failing : AbstractStartupService
+    {
+        public override StartupOrder Order { get { return StartupOrder.PreLogin; } }
+        public override int Priority { get { return 1; } }
+        public override bool Run() { File.WriteAllText(""failing.ran"", """"); return false; }
+    }
+    public class Later : AbstractStartupService
+    {
+        public override StartupOrder Order { get { return StartupOrder.PreLogin; } }
+        public override int Priority { get { return 2; } }
+        public override bool Run() { File.WriteAllText(""later.ran"", """"); return true; }
+    }
+}";
+
+        private const string StartupModuleConfig = @"<configuration>
+  <configSections><section name=""unity"" type=""System.Configuration.IgnoreSection, System.Configuration, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a"" /></configSections>
+  <unity>
+    <assembly name=""Fenrazo.Applications.Shell.Startup"" />
+    <namespace name=""StartupModule"" />
+    <container>
+      <register type=""Fenrazo.Applications.Shell.Services.IStartupService, Fenrazo.Applications.Shell"" mapTo=""Later"" name=""later"" />
+      <register type=""Fenrazo.Applications.Shell.Services.IStartupService, Fenrazo.Applications.Shell"" mapTo=""Failing"" name=""failing"" />
+    </container>
+  </unity>
+</configuration>";
+
+        [Fact]
+        public void APreLoginServiceThatFailsEndsTheStartBeforeLaterOnes()
+        {
+            var source = Path.GetFullPath(Path.Combine(Application.StartupPath, "..", "..", "bin", "Debug"));
+            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            foreach (var file in Directory.GetFiles(source))
+            {
+                File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+            }
+            File.WriteAllText(Path.Combine(folder, "unity.config"), StartupModuleConfig);
+            var parameters = new System.CodeDom.Compiler.CompilerParameters(new[] { "System.dll", Path.Combine(folder, "Fenrazo.Applications.Shell.dll") }, Path.Combine(folder, "Fenrazo.Applications.Shell.Startup.dll"));
+            parameters.EmbeddedResources.Add(Path.Combine(folder, "unity.config"));
+            Assert.Empty(new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(parameters, StartupModule).Errors);
+            try
+            {
+                using (var process = Process.Start(new ProcessStartInfo("mono", "Fenrazo.Applications.exe") { UseShellExecute = false, WorkingDirectory = folder }))
+                {
+                    Assert.True(process.WaitForExit(60000));
+                }
+                Assert.True(File.Exists(Path.Combine(folder, "failing.ran")));
+                Assert.False(File.Exists(Path.Combine(folder, "later.ran")));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
         [Fact]
         public void ExitAsksAndDontShowAgainIsStored()
         {
