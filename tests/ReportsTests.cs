@@ -155,10 +155,25 @@ namespace Fenrazo.Applications.Tests
             var merged = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
             PdfUtils.ConcatToFile(merged, new List<string> { first, second });
             var reader = new PdfReader(merged);
-            Assert.Equal(new PdfReader(merged).NumberOfPages, reader.NumberOfPages);
             Assert.Equal(3, reader.NumberOfPages);
+            var bookmarks = SimpleBookmark.GetBookmark(reader);
+            Assert.Equal(new[] { "One", "Two" }, bookmarks.Select(b => (string)b["Title"]).Select(t => t.Substring(t.IndexOf(' ') + 1)));
+            Assert.Equal(new[] { "1", "3" }, bookmarks.Select(b => ((string)b["Page"]).Split(' ')[0]));
             Assert.False(File.Exists(first) || File.Exists(second));
             File.Delete(merged);
+        }
+
+        [Fact]
+        public void FilterDialogHostsTheDeclarationTypeFilter()
+        {
+            using (var dialog = new FilterDialog(new Shell.Reports.Crystal.Filters.SickLeaveNominalIndemnification(2024, 2)))
+            {
+                dialog.Show();
+                var filter = dialog.Controls.OfType<Shell.Reports.Crystal.Filters.SickLeaveNominalIndemnification>().Single();
+                Assert.Equal("Filter", dialog.Text);
+                Assert.Equal(new[] { "Initial", "Rectificative" }, ((System.Data.DataTable)filter.dataEditorDeclarationType.ListDataSource).Rows.Cast<System.Data.DataRow>().Select(r => (string)r["Name"]));
+                Assert.Equal(new DateTime(2024, 2, 1), Ui.All<DateTimePicker>(filter).First().Value);
+            }
         }
 
         [Fact]

@@ -80,6 +80,8 @@ namespace Fenrazo.Applications.Shell.Reports
                     }
                 }
 
+                // The collected bookmarks become the outline of the merged file.
+                if (copy != null && bookmarks.Count > 0) copy.Outlines = bookmarks;
                 // Closing the document completes the output. The document stays null when no
                 // listed file existed.
                 if (document != null && document.IsOpen()) document.Close();
