@@ -58,7 +58,11 @@ namespace Fenrazo.Applications.Shell
         private void OnDatabaseStateChange(object sender, StateChangeEventArgs e)
         {
             if (mainForm.IsDisposed || !Database.IsInitilized) return;
-            mainForm.InvokeEx(() => mainForm.statusDatabase.Text = string.Format("{0} @ {1}", Database.Connection.Database, Database.Connection.Host));
+            mainForm.InvokeEx(() =>
+            {
+                mainForm.statusDatabase.Text = string.Format("{0} @ {1}", Database.Connection.Database, Database.Connection.Host);
+                mainForm.statusDatabase.Visible = true;
+            });
         }
 
         public void Dispose()
