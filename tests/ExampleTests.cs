@@ -20,21 +20,7 @@ namespace Fenrazo.Applications.Tests
         {
             TestModules.Ensure();
             FrameworkTests.UseTestDatabase();
-            Execute("DELETE FROM failed_logins; INSERT INTO failed_logins (user_name, operate_date) VALUES ('admin', current_date)");
-        }
-
-        private static long Execute(string sql)
-        {
-            lock (Database.Connection)
-            {
-                var opened = Database.Open();
-                using (var command = new Npgsql.NpgsqlCommand(sql, Database.Connection))
-                {
-                    var result = Convert.ToInt64(command.ExecuteScalar() ?? 0L);
-                    if (opened) Database.Close();
-                    return result;
-                }
-            }
+            FrameworkTests.Execute("DELETE FROM failed_logins; INSERT INTO failed_logins (user_name, operate_date) VALUES ('admin', current_date)");
         }
 
         [Fact]
@@ -58,7 +44,7 @@ namespace Fenrazo.Applications.Tests
                 var clear = screen.ListViewContainer.ActionContainer.Controls.OfType<Button>().Single(b => b.Name == "clearFailedLogins");
                 Assert.True(clear.Enabled);
                 clear.PerformClick();
-                Assert.Equal(0, Execute("SELECT count(*) FROM failed_logins"));
+                Assert.Equal(0, FrameworkTests.Execute("SELECT count(*) FROM failed_logins"));
                 Assert.Equal(0, failedLogins.RowCount);
                 screen.Close();
             }

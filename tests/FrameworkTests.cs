@@ -21,6 +21,32 @@ namespace Fenrazo.Applications.Tests
             Database.Initialize("fenrazo_tests", "localhost");
         }
 
+        /// <summary>
+        /// Runs SQL on the test database with name/value parameter pairs; its first value.
+        /// </summary>
+        internal static long Execute(string sql, params object[] parameters)
+        {
+            lock (Database.Connection)
+            {
+                var opened = Database.Open();
+                try
+                {
+                    using (var command = new NpgsqlCommand(sql, Database.Connection))
+                    {
+                        for (var i = 0; i < parameters.Length; i += 2)
+                        {
+                            command.Parameters.AddWithValue((string)parameters[i], parameters[i + 1] ?? DBNull.Value);
+                        }
+                        return Convert.ToInt64(command.ExecuteScalar() ?? 0L);
+                    }
+                }
+                finally
+                {
+                    if (opened) Database.Close();
+                }
+            }
+        }
+
         [Fact]
         public void DateUtilsGivesTheMonthBounds()
         {

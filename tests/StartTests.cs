@@ -157,7 +157,7 @@ namespace StartupModule
             var today = DateTime.Today;
             ((IUnityContainer)Host.Container).RegisterType<IStatusProvider, StatusProvider>();
             Thread.CurrentPrincipal = new UserPrincipal(1, "admin", null) { OperateDate = today };
-            Execute("DELETE FROM contracts; INSERT INTO contracts (contract_no, valid_from, valid_to) VALUES ('T-1', @from, @to)", today.AddDays(-10), today.AddDays(-5));
+            FrameworkTests.Execute("DELETE FROM contracts; INSERT INTO contracts (contract_no, valid_from, valid_to) VALUES ('T-1', @from, @to)", "from", today.AddDays(-10), "to", today.AddDays(-5));
             try
             {
                 using (var form = new MainForm())
@@ -177,22 +177,7 @@ namespace StartupModule
             }
             finally
             {
-                Execute("DELETE FROM contracts", null, null);
-            }
-        }
-
-        private static void Execute(string sql, DateTime? from, DateTime? to)
-        {
-            lock (Database.Connection)
-            {
-                var opened = Database.Open();
-                using (var command = new Npgsql.NpgsqlCommand(sql, Database.Connection))
-                {
-                    command.Parameters.AddWithValue("from", (object)from ?? DBNull.Value);
-                    command.Parameters.AddWithValue("to", (object)to ?? DBNull.Value);
-                    command.ExecuteNonQuery();
-                }
-                if (opened) Database.Close();
+                FrameworkTests.Execute("DELETE FROM contracts");
             }
         }
     }
