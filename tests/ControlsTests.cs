@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Linq;
@@ -15,7 +16,7 @@ namespace Fenrazo.Applications.Tests
             public readonly IContainer components = new Container();
             public readonly DataEditor Editor = new DataEditor { Name = "editor" };
             public readonly DataValidator Validator;
-            public readonly Button Accept = new Button { Text = "Accept", Top = 40 };
+            public readonly Button Accept = new Button { Text = "Accept", Top = 40, DialogResult = DialogResult.OK };
 
             public EditForm()
             {
@@ -32,30 +33,35 @@ namespace Fenrazo.Applications.Tests
             }
         }
 
-        private static DialogResult Accept(EditForm form, string text)
-        {
-            form.DialogResult = DialogResult.None;
-            form.Editor.Text = text;
-            form.Accept.PerformClick();
-            return form.DialogResult;
-        }
-
         [Fact]
         public void ValidatorAppliesRequiredAndLengthRulesAndTheVeto()
         {
+            var texts = new Queue<string>(new[] { "", "ab", "abcdef", "abcd", "abcd" });
+            var results = new List<DialogResult>();
+            var marked = false;
             using (var form = new EditForm())
             using (var ui = new Ui().Answer("OK").Answer("OK").Answer("OK"))
             {
-                form.Show();
-                Assert.Equal(DialogResult.None, Accept(form, ""));
-                Assert.Equal(DialogResult.None, Accept(form, "ab"));
-                Assert.Equal(DialogResult.None, Accept(form, "abcdef"));
-                Assert.Equal(form.Validator.ErrorBackColor, form.Editor.BackColor);
-                Assert.Equal(DialogResult.OK, Accept(form, "abcd"));
-                Assert.NotEqual(form.Validator.ErrorBackColor, form.Editor.BackColor);
+                form.Validator.FormValidated += (sender, e) =>
+                {
+                    if (results.Count == 3) e.IsValid = !(e.Handled = true);
+                };
+                // Each accept is a message of its own, as a click is, and the form is modal.
+                Action accept = null;
+                accept = () =>
+                {
+                    form.Editor.Text = texts.Dequeue();
+                    form.Accept.PerformClick();
+                    results.Add(form.DialogResult);
+                    marked |= form.Editor.BackColor == form.Validator.ErrorBackColor;
+                    if (texts.Count > 0) form.BeginInvoke(accept);
+                };
+                form.Shown += (sender, e) => form.BeginInvoke(accept);
 
-                form.Validator.FormValidated += (sender, e) => { e.IsValid = false; e.Handled = true; };
-                Assert.Equal(DialogResult.None, Accept(form, "abcd"));
+                Assert.Equal(DialogResult.OK, form.ShowDialog());
+                Assert.Equal(new[] { DialogResult.None, DialogResult.None, DialogResult.None, DialogResult.None, DialogResult.OK }, results.ToArray());
+                Assert.True(marked);
+                Assert.NotEqual(form.Validator.ErrorBackColor, form.Editor.BackColor);
                 Assert.Equal(3, ui.Messages.Count);
                 Assert.Contains("Name", ui.Messages[0]);
             }

@@ -90,7 +90,9 @@ namespace Fenrazo.Applications.Framework
         }
 
         /// <summary>
-        /// Hooks the accept button of the form that holds the validated controls.
+        /// Hooks the accept button of the form that holds the validated controls, and the
+        /// form's closing: a modal form closes the moment its DialogResult is set (under Mono
+        /// before the button's Click runs), so closing with OK is vetoed there.
         /// </summary>
         public void EndInit()
         {
@@ -99,12 +101,18 @@ namespace Fenrazo.Applications.Framework
             if (acceptButton != null)
             {
                 acceptButton.Click += OnAcceptButtonClick;
+                form.FormClosing += OnFormClosing;
             }
         }
 
         private void OnAcceptButtonClick(object sender, EventArgs e)
         {
-            form.DialogResult = ValidateForm() ? DialogResult.OK : DialogResult.None;
+            if (((Button)sender).DialogResult == DialogResult.None) form.DialogResult = DialogResult.OK;
+        }
+
+        private void OnFormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (form.DialogResult == DialogResult.OK && !ValidateForm()) e.Cancel = true;
         }
 
         private bool ValidateForm()
