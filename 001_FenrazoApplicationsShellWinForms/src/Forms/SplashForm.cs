@@ -49,12 +49,14 @@ namespace Fenrazo.Applications.Shell.WinForms.Forms
         }
 
         /// <summary>
-        /// Shows the message on the status line at once.
+        /// Shows the message on the status line at once: the window paints only when its
+        /// queued messages are handled, and the start keeps the UI thread busy in between.
         /// </summary>
         public void SetMessage(string message)
         {
             labelStatus.Text = message;
             Refresh();
+            Application.DoEvents();
         }
 
         protected override void OnPaint(PaintEventArgs e)

@@ -27,9 +27,10 @@ namespace Fenrazo.Applications.Shell.WinForms.Services
 
             // Muestra y actualiza el formulario a partir de aqui
             splashForm.Show();
-            // Update paints immediately, so the splash becomes visible even while the calling
-            // thread is busy.
+            // Handling the queued messages paints it, so the splash becomes visible even while
+            // the calling thread is busy.
             splashForm.Update();
+            System.Windows.Forms.Application.DoEvents();
         }
         public void Hide()
         {
