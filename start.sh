@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Starts the program: makes sure PostgreSQL runs and the database (role fenrazo, password
-# fenrazo, database fenrazo with schema.sql and the user admin/admin) exists, then runs the
-# program under Mono. With --database-only it stops after the database step.
+# fenrazo, database fenrazo with schema.sql and the user admin/admin) exists, and that CUPS runs
+# with its cups-pdf queue PDF as the default printer (each job becomes a PDF in ~/PDF), then runs
+# the program under Mono. With --database-only it stops after the database and printer steps.
 set -euo pipefail
 cd "$(dirname "$0")"
 
@@ -20,6 +21,11 @@ if [ "$(psql_admin "-c \"SELECT 1 FROM pg_database WHERE datname = 'fenrazo'\"")
   psql_admin "-c \"COMMENT ON DATABASE fenrazo IS 'Fenrazo company data'\""
 fi
 PGPASSWORD=fenrazo psql -v ON_ERROR_STOP=1 -q -h localhost -U fenrazo -d fenrazo -f 005_FenrazoApplications/src/schema.sql
+
+[ "$(lpstat -r 2>/dev/null)" = "scheduler is running" ] || cupsd
+for _ in $(seq 1 30); do [ "$(lpstat -r 2>/dev/null)" = "scheduler is running" ] && break; sleep 1; done
+lpstat -p PDF >/dev/null 2>&1 || lpadmin -p PDF -v cups-pdf:/ -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd -E
+lpadmin -d PDF
 
 [ "${1:-}" = "--database-only" ] && exit 0
 [ -f bin/Debug/Fenrazo.Applications.exe ] || dotnet build Fenrazo.Applications.sln

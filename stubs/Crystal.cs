@@ -1,7 +1,9 @@
 // Stand-in for the report engine and viewer (CrystalDecisions.*), which cannot be had here.
 // Only the members the project calls, plus SetDataSource for a report's rows. A report is its
 // name and the rows given to it: ExportToDisk writes them to a one-page PDF, PrintToPrinter
-// renders them through PrintDocument with a preview controller, and the viewer paints them.
+// prints them through PrintDocument to the settings' printer (here the default, the cups-pdf
+// queue that start.sh sets up, which writes each job as a PDF into the user's ~/PDF), and the
+// viewer paints them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -124,7 +126,6 @@ namespace CrystalDecisions.CrystalReports.Engine
         {
             using (var document = new PrintDocument { PrinterSettings = printerSettings, DefaultPageSettings = pageSettings })
             {
-                document.PrintController = new PreviewPrintController();
                 document.PrintPage += (sender, e) => Render(e.Graphics, e.MarginBounds);
                 document.Print();
             }

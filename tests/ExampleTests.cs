@@ -64,5 +64,28 @@ namespace Fenrazo.Applications.Tests
                 File.Delete(file);
             }
         }
+
+        [Fact]
+        public void FailedLoginsReportPrintsToTheDefaultPrinter()
+        {
+            // The default printer is the cups-pdf queue: it writes each job into ~/PDF.
+            var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+            var before = Directory.Exists(folder) ? Directory.GetFiles(folder) : new string[0];
+            var declared = ReportsConfiguration.GetSortedList(DateTime.Today, DateTime.Today).Single(r => r.ReportName == "Failed logins");
+            using (var report = (BaseReport)Activator.CreateInstance(declared.ReportClass))
+            {
+                Assert.NotNull(report.ReportForm);
+                Assert.True(report.ReportHasData);
+                report.PrintDocument();
+            }
+            // The queue prints asynchronously.
+            var printed = new string[0];
+            for (var i = 0; i < 150 && printed.Length == 0; i++)
+            {
+                Thread.Sleep(200);
+                printed = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf").Except(before).ToArray() : printed;
+            }
+            Assert.StartsWith("%PDF", File.ReadAllText(Assert.Single(printed)));
+        }
     }
 }
