@@ -132,6 +132,35 @@ namespace Fenrazo.Applications.Tests
             }
         }
 
+        private sealed class TestDatabases : IDatabaseDescriptor
+        {
+            public IEnumerable<string> GetDatabases(bool isPickerMode)
+            {
+                return new[] { "fenrazo_tests" };
+            }
+
+            public string GetDescription(string database)
+            {
+                return "Test data";
+            }
+        }
+
+        [Fact]
+        public void LoginConnectsThePickedDatabaseWhenNoneIsInitialized()
+        {
+            Database.Close();
+            Database.Connection.ConnectionString = string.Empty;
+            Configuration.ApplicationDataSource = "localhost";
+            string user = string.Empty, password = string.Empty;
+            var date = DateTime.Today;
+            using (new Ui().On(Login("ann", "secret")))
+            {
+                Assert.True(LoginDialog.Display(ref user, ref password, ref date, new TestDatabases()));
+            }
+            Assert.True(Database.IsInitilized);
+            Assert.Equal("fenrazo_tests", Database.Connection.Database);
+        }
+
         [Fact]
         public void CancelledLoginEndsTheStart()
         {

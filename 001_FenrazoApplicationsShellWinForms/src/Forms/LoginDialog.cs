@@ -204,8 +204,9 @@ public partial class LoginDialog : Form
                 Messages.ShowWarning(Framework.Properties.Resources.OperationDateGreaterThanToday);
             }
 
-            // initialize database connection
-            if (databaseDescriptor != null && Database.IsInitilized)
+            // initialize database connection with the picked server and database, whether or not
+            // one is already initialized
+            if (databaseDescriptor != null)
             {
                 Database.Initialize(dataEditorDatabaseFile.Text, dataEditorDatabaseServer.Text);
             }

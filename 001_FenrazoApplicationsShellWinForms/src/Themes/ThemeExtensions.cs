@@ -49,9 +49,8 @@ namespace Fenrazo.Applications.Shell.WinForms.Themes
     public static Int32? ThemeIdByName(this Control control, String themeName)
     {
       // The name match ignores case under the current culture. Two themes whose names differ only
-      // by case make SingleOrDefault throw. With no match, the Int32 default 0 is returned rather
-      // than null.
-      return availableThemes.Where(theme => theme.Name.Equals(themeName, StringComparison.CurrentCultureIgnoreCase)).Select(theme => theme.Id).SingleOrDefault();
+      // by case make SingleOrDefault throw. With no match, null is returned.
+      return availableThemes.Where(theme => theme.Name.Equals(themeName, StringComparison.CurrentCultureIgnoreCase)).Select(theme => (Int32?)theme.Id).SingleOrDefault();
     }
 
     public static String ThemeNameById(this Control control, Int32 themeId)
