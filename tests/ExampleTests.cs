@@ -47,6 +47,11 @@ namespace Fenrazo.Applications.Tests
                 Assert.Equal(0, FrameworkTests.Execute("SELECT count(*) FROM failed_logins"));
                 Assert.Equal(0, failedLogins.RowCount);
                 screen.Close();
+
+                // A closed screen opens anew, and only once.
+                toolItem.PerformClick();
+                toolItem.PerformClick();
+                Assert.NotSame(screen, Assert.Single(main.MdiChildren));
             }
         }
 

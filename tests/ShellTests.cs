@@ -78,6 +78,10 @@ namespace Fenrazo.Applications.Tests
             }
         }
 
+        private sealed class Parameters : IScreenControllerParameters
+        {
+        }
+
         private sealed class Feature : IShellFeature
         {
             public ShellMenuItem MenuItem { get; set; }
@@ -147,7 +151,9 @@ namespace Fenrazo.Applications.Tests
             {
                 form.Controls.Add(control);
                 var controller = new DetailsListViewController<ActionsListViewController<DetailsListViewControl, IScreenControllerParameters>, DetailsListViewControl, IScreenControllerParameters>();
-                controller.Initialize(control, new[] { "items" }, new[] { "items" }, null);
+                var parameters = new Parameters();
+                controller.Initialize(control, new[] { "items" }, new[] { "items" }, parameters);
+                Assert.Same(parameters, controller.Parameters);
                 controller.SetupEvents();
                 form.Show();
                 controller.Load();

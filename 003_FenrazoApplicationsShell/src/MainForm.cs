@@ -767,15 +767,14 @@ namespace Fenrazo.Applications.Shell
             // When the feature has no entry, the default pair yields a null controller.
             IScreenController controller = childControllers.SingleOrDefault(item => item.Key == feature).Value;
             // A live window is only brought to the front. A new one is created when there is none
-            // or it was disposed.
-            if (controller == null || controller.IsDisposed)
+            // or it was closed or disposed (Mono raises no MdiChildActivate when a child closes).
+            if (controller == null || controller.IsDisposed || controller.Disposing)
             {
                 controller = feature.ShowChildForm(this);
                 // A null controller means no window was opened, so nothing is stored or focused.
                 if (controller == null)
                     return;
-                if (!childControllers.ContainsKey(feature))
-                    childControllers.Add(feature, controller);
+                childControllers[feature] = controller;
             }
             controller.Focus();
         }

@@ -11,10 +11,10 @@ namespace Fenrazo.Applications.Shell.Attributes
         /// </summary>
         public bool Ascending { get; private set; }
         /// <summary>
-        /// Decimal, so a priority can be placed between two existing ones, such as 1.5 between 1
-        /// and 2.
+        /// Double, so a priority can be placed between two existing ones, such as 1.5 between 1
+        /// and 2, and still be set as a named attribute argument.
         /// </summary>
-        public decimal Priority { get; set; }
+        public double Priority { get; set; }
 
         public OrderByAttribute() : this(true)
         {

@@ -124,6 +124,11 @@ namespace Fenrazo.Applications.Shell.Controllers
             {
                 ListViewActions.SelectMany(t => t.Value.Select(la => la.Button)).ForEach(b => b.Enabled = false);
             }
+
+            // Controller actions have buttons outside ListViewActions; the named ones follow
+            // Enabled too.
+            InspectForActions(this).Where(a => !string.IsNullOrEmpty(a.UniqueName))
+                .ForEach(a => Buttons[a.UniqueName].Enabled = Enabled && a.IsAllowed);
         }
 
         void OnDefaultActionListItem(IListViewService service, object item)

@@ -107,6 +107,7 @@ namespace Fenrazo.Applications.Shell.Controllers
         /// </summary>
         public void Initialize(TDetailsListViewContainer container, IEnumerable<string> listServices, IEnumerable<string> detailListServices, TParameters parameters)
         {
+            Parameters = parameters;
             ListViewController.Initialize(container, listServices, parameters);
             DetailingListViewController.Initialize(container.DetailsContainer, detailListServices, parameters);
         }
@@ -189,8 +190,7 @@ namespace Fenrazo.Applications.Shell.Controllers
 
         protected virtual void OnDispose()
         {
-            // RefreshListItem is not cleared here, so its subscribers stay attached after
-            // disposal.
+            RefreshListItem = null;
             ChangeCurrentListView = null;
             DefaultActionListItem = null;
             SelectListItem = null;
