@@ -153,7 +153,11 @@ namespace Fenrazo.Applications.Tests
             var first = MakePdf("One", 2);
             var second = MakePdf("Two", 1);
             var merged = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+            // An earlier, longer file of that name is replaced, and the merged file is released.
+            File.WriteAllBytes(merged, new byte[100000]);
             PdfUtils.ConcatToFile(merged, new List<string> { first, second });
+            using (new FileStream(merged, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
+            Assert.EndsWith("%%EOF", File.ReadAllText(merged).TrimEnd());
             var reader = new PdfReader(merged);
             Assert.Equal(3, reader.NumberOfPages);
             var bookmarks = SimpleBookmark.GetBookmark(reader);

@@ -101,7 +101,7 @@ namespace Fenrazo.Applications.Shell.Reports
                             if (rejectReports != null)
                             {
                                 // A name in the configured reject list hides the report. A report
-                                // without an attribute name is not matched here.
+                                // without an attribute name is matched below, once its name is read.
                                 if (rejectReports.Contains(repattr.ReportName))
                                 {
                                     isValidViaValidatorInstance = false;
@@ -136,7 +136,7 @@ namespace Fenrazo.Applications.Shell.Reports
                                 }
 
                                 // final validation 
-                                if (reportData.ValidFrom <= validTo)
+                                if (reportData.ValidFrom <= validTo && !(rejectReports != null && rejectReports.Contains(reportData.ReportName)))
                                 {
                                     // The ranges overlap when the report starts no later than the
                                     // period end and either has no end or ends no earlier than the

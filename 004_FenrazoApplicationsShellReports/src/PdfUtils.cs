@@ -41,50 +41,59 @@ namespace Fenrazo.Applications.Shell.Reports
 
                 Document document = null;
                 PdfCopy copy = null;
+                FileStream stream = null;
 
-                foreach (string fromFile in filesToConcat)
+                try
                 {
-                    if (File.Exists(fromFile))
+                    foreach (string fromFile in filesToConcat)
                     {
-                        PdfReader reader = new PdfReader(fromFile);
-                        int currentPageNumber = reader.NumberOfPages;
-                        IList<System.util.INullValueDictionary<string, object>> bookmark = SimpleBookmark.GetBookmark(reader);
-
-                        if (bookmark != null)
+                        if (File.Exists(fromFile))
                         {
-                            // Bookmarks of later files are shifted by the pages already copied.
-                            // For example, after a 3-page file, a bookmark to page 1 of the next
-                            // file points to page 4.
-                            if (totalPageNumber != 0)
-                                SimpleBookmark.ShiftPageNumbers(bookmark, totalPageNumber, null);
-                            bookmarks.AddRange(bookmark);
-                        }
+                            PdfReader reader = new PdfReader(fromFile);
+                            int currentPageNumber = reader.NumberOfPages;
+                            IList<System.util.INullValueDictionary<string, object>> bookmark = SimpleBookmark.GetBookmark(reader);
 
-                        totalPageNumber = totalPageNumber + currentPageNumber;
+                            if (bookmark != null)
+                            {
+                                // Bookmarks of later files are shifted by the pages already copied.
+                                // For example, after a 3-page file, a bookmark to page 1 of the next
+                                // file points to page 4.
+                                if (totalPageNumber != 0)
+                                    SimpleBookmark.ShiftPageNumbers(bookmark, totalPageNumber, null);
+                                bookmarks.AddRange(bookmark);
+                            }
 
-                        if (copy == null)
-                        {
-                            // Page size, including rotation, comes from the first page of the
-                            // first existing file.
-                            document = new Document(reader.GetPageSizeWithRotation(1));
-                            var stream = new FileStream(destinationFile, FileMode.OpenOrCreate);
-                            copy = new PdfCopy(document, stream);
-                            document.Open();
-                        }
+                            totalPageNumber = totalPageNumber + currentPageNumber;
 
-                        for (int i = 1; i <= currentPageNumber; ++i)
-                        {
-                            PdfImportedPage page = copy.GetImportedPage(reader, i);
-                            copy.AddPage(page);
+                            if (copy == null)
+                            {
+                                // Page size, including rotation, comes from the first page of the
+                                // first existing file.
+                                document = new Document(reader.GetPageSizeWithRotation(1));
+                                stream = new FileStream(destinationFile, FileMode.Create);
+                                copy = new PdfCopy(document, stream);
+                                document.Open();
+                            }
+
+                            for (int i = 1; i <= currentPageNumber; ++i)
+                            {
+                                PdfImportedPage page = copy.GetImportedPage(reader, i);
+                                copy.AddPage(page);
+                            }
                         }
                     }
-                }
 
-                // The collected bookmarks become the outline of the merged file.
-                if (copy != null && bookmarks.Count > 0) copy.Outlines = bookmarks;
-                // Closing the document completes the output. The document stays null when no
-                // listed file existed.
-                if (document != null && document.IsOpen()) document.Close();
+                    // The collected bookmarks become the outline of the merged file.
+                    if (copy != null && bookmarks.Count > 0) copy.Outlines = bookmarks;
+                }
+                finally
+                {
+                    // Closing the document completes the output. The document stays null when no
+                    // listed file existed. The package leaves the stream open, so it is closed
+                    // here, also after a failure.
+                    if (document != null && document.IsOpen()) document.Close();
+                    stream?.Close();
+                }
 
                 if (deleteOriginals)
                 {
@@ -122,48 +131,57 @@ namespace Fenrazo.Applications.Shell.Reports
         {
             PdfReader reader = new PdfReader(sourceFilePath);
             FileStream fs = new FileStream(signedFilePath, FileMode.Create);
-            // Append mode keeps the existing revision intact, so earlier signatures on the source
-            // stay valid. '\0' keeps the source PDF version.
-            PdfStamper stamper = PdfStamper.CreateSignature(reader, fs, '\0', null, true);
-
-            PdfSignatureAppearance appearance = stamper.SignatureAppearance;
-            // The Cp1250 encoding is needed to render Central European letters in the stamp text.
-            appearance.Layer2Font = new iTextSharp.text.Font(BaseFont.CreateFont("Helvetica", "Cp1250", true), details.TextSize == 0 ? DefaultSignatureFontSize : details.TextSize, iTextSharp.text.Font.NORMAL, new BaseColor(details.TextColor.ToArgb()));
-            // Placeholders: {0} signing time, {1} subject name, {2} stencil line or null when
-            // there is no stencil, {3} certificate serial, {4} issuer name.
-            appearance.Layer2Text = string.Format(Resources.DigitalSignatureTemplate,
-                DateTime.Now,
-                certificate.GetNameInfo(X509NameType.SimpleName, false),
-                string.IsNullOrWhiteSpace(details.StencilNo) ? null : string.Format(Resources.DigitalSignatureStecil, details.StencilNo),
-                certificate.SerialNumber,
-                certificate.GetNameInfo(X509NameType.SimpleName, true));
-
-            appearance.Contact = certificate.Subject;
-            appearance.Location = details.Location ?? "Romania";
-
-            if (!string.IsNullOrWhiteSpace(details.StencilNo))
+            try
             {
-                appearance.Reason = details.StencilNo;
+                // Append mode keeps the existing revision intact, so earlier signatures on the source
+                // stay valid. '\0' keeps the source PDF version.
+                PdfStamper stamper = PdfStamper.CreateSignature(reader, fs, '\0', null, true);
+
+                PdfSignatureAppearance appearance = stamper.SignatureAppearance;
+                // The Cp1250 encoding is needed to render Central European letters in the stamp text.
+                appearance.Layer2Font = new iTextSharp.text.Font(BaseFont.CreateFont("Helvetica", "Cp1250", true), details.TextSize == 0 ? DefaultSignatureFontSize : details.TextSize, iTextSharp.text.Font.NORMAL, new BaseColor(details.TextColor.ToArgb()));
+                // Placeholders: {0} signing time, {1} subject name, {2} stencil line or null when
+                // there is no stencil, {3} certificate serial, {4} issuer name.
+                appearance.Layer2Text = string.Format(Resources.DigitalSignatureTemplate,
+                    DateTime.Now,
+                    certificate.GetNameInfo(X509NameType.SimpleName, false),
+                    string.IsNullOrWhiteSpace(details.StencilNo) ? null : string.Format(Resources.DigitalSignatureStecil, details.StencilNo),
+                    certificate.SerialNumber,
+                    certificate.GetNameInfo(X509NameType.SimpleName, true));
+
+                appearance.Contact = certificate.Subject;
+                appearance.Location = details.Location ?? "Romania";
+
+                if (!string.IsNullOrWhiteSpace(details.StencilNo))
+                {
+                    appearance.Reason = details.StencilNo;
+                }
+
+                // Coordinates are PDF points measured from the bottom-left corner of the page.
+                iTextSharp.text.Rectangle rect = new iTextSharp.text.Rectangle(details.PageArea.Left == 0 ? 45 : details.PageArea.Left,
+                    details.PageArea.Bottom == 0 ? 25 : details.PageArea.Bottom,
+                    details.PageArea.Right == 0 ? 595 : details.PageArea.Right,
+                    details.PageArea.Top == 0 ? 75 : details.PageArea.Top
+                );
+                int pageNo = details.PageNo == 0 ? 1 : details.PageNo;
+
+                appearance.SetVisibleSignature(rect, pageNo, "semnatura electronica");
+
+                Org.BouncyCastle.X509.X509Certificate x = DotNetUtilities.FromX509Certificate(certificate);
+                CapiExternalSignature externalSignature = new CapiExternalSignature(certificate);
+                // Signs through CAPI, so the private key stays in the Windows certificate store. There
+                // is no CRL, OCSP or timestamp, and an estimated size of 0 lets iText choose the
+                // reserved space.
+                MakeSignature.SignDetached(appearance, externalSignature, new Org.BouncyCastle.X509.X509Certificate[] { x }, null, null, null, 0, CryptoStandard.Cms);
+
+                return true;
             }
-
-            // Coordinates are PDF points measured from the bottom-left corner of the page.
-            iTextSharp.text.Rectangle rect = new iTextSharp.text.Rectangle(details.PageArea.Left == 0 ? 45 : details.PageArea.Left,
-                details.PageArea.Bottom == 0 ? 25 : details.PageArea.Bottom,
-                details.PageArea.Right == 0 ? 595 : details.PageArea.Right,
-                details.PageArea.Top == 0 ? 75 : details.PageArea.Top
-            );
-            int pageNo = details.PageNo == 0 ? 1 : details.PageNo;
-
-            appearance.SetVisibleSignature(rect, pageNo, "semnatura electronica");
-
-            Org.BouncyCastle.X509.X509Certificate x = DotNetUtilities.FromX509Certificate(certificate);
-            CapiExternalSignature externalSignature = new CapiExternalSignature(certificate);
-            // Signs through CAPI, so the private key stays in the Windows certificate store. There
-            // is no CRL, OCSP or timestamp, and an estimated size of 0 lets iText choose the
-            // reserved space.
-            MakeSignature.SignDetached(appearance, externalSignature, new Org.BouncyCastle.X509.X509Certificate[] { x }, null, null, null, 0, CryptoStandard.Cms);
-
-            return true;
+            finally
+            {
+                // The package leaves the output stream open, also when signing fails.
+                fs.Close();
+                reader.Close();
+            }
         }
     }
 }

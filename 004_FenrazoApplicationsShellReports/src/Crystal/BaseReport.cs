@@ -95,18 +95,15 @@ public abstract class BaseReport : IDisposable
     /// <summary>
     /// Export the report as a PDF to the application folder
     /// </summary>
-    /// <returns>Returns the path of the exported file</returns>
+    /// <returns>Returns the path of the exported file, or null when there was no data to export</returns>
     public virtual string ExportData()
     {
         // The file is named after the report and placed in the startup folder, overwriting any
         // earlier export with the same name.
         string name = Path.Combine(Application.StartupPath, ReportName + ".pdf");
 
-        // The result is ignored, so this path is returned even when nothing was written because
-        // there was no data.
-        ExportData(ExportFormatType.PortableDocFormat, name);
-
-        return name;
+        // Nothing is written when there is no data, and then no path is returned.
+        return ExportData(ExportFormatType.PortableDocFormat, name) ? name : null;
     }
 
     public virtual bool ExportData(string fileName)
