@@ -20,7 +20,7 @@ if [ "$(psql_admin "-c \"SELECT 1 FROM pg_database WHERE datname = 'fenrazo'\"")
   psql_admin "-c \"CREATE DATABASE fenrazo OWNER fenrazo\""
   psql_admin "-c \"COMMENT ON DATABASE fenrazo IS 'Fenrazo company data'\""
 fi
-PGPASSWORD=fenrazo psql -v ON_ERROR_STOP=1 -q -h localhost -U fenrazo -d fenrazo -f 005_FenrazoApplications/src/schema.sql
+PGPASSWORD=fenrazo psql -v ON_ERROR_STOP=1 -q -h localhost -U fenrazo -d fenrazo -f Fenrazo.Applications/src/schema.sql
 
 [ "$(lpstat -r 2>/dev/null)" = "scheduler is running" ] || cupsd
 for _ in $(seq 1 30); do [ "$(lpstat -r 2>/dev/null)" = "scheduler is running" ] && break; sleep 1; done
