@@ -169,10 +169,6 @@ namespace CrystalDecisions.Windows.Forms
         None
     }
 
-    public class PageView : Control
-    {
-    }
-
     /// <summary>
     /// A plain viewer: paints the lines of its report source.
     /// </summary>

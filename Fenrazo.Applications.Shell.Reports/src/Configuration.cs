@@ -53,14 +53,14 @@ namespace Fenrazo.Applications.Shell.Reports
                         {
                             // Every check below can only clear this flag, so a report must pass
                             // all of them to be listed.
-                            bool isValidViaValidatorInstance = true;
+                            bool isValid = true;
 
                             // checking validator
                             if (repattr.Validator != null)
                             {
                                 IValidator vi = (IValidator)Activator.CreateInstance(repattr.Validator);
                                 if (!vi.Validate(validFrom, validTo))
-                                    isValidViaValidatorInstance = false;
+                                    isValid = false;
                             }
 
                             // checking for custom filter
@@ -80,7 +80,7 @@ namespace Fenrazo.Applications.Shell.Reports
                                 // The report stays listed only when its filter value is among
                                 // those the filter implementation returns.
                                 if (!customFilters.Any(filter => repattr.CustomFilter == filter))
-                                    isValidViaValidatorInstance = false;
+                                    isValid = false;
                             }
 
 
@@ -92,7 +92,7 @@ namespace Fenrazo.Applications.Shell.Reports
                             {
                                 var isReportValid = reportTypeService.IsReportAvailable(repattr);
                                 if (isReportValid.HasValue && !isReportValid.Value)
-                                    isValidViaValidatorInstance = false;
+                                    isValid = false;
                             }
 
 
@@ -104,13 +104,13 @@ namespace Fenrazo.Applications.Shell.Reports
                                 // without an attribute name is matched below, once its name is read.
                                 if (rejectReports.Contains(repattr.ReportName))
                                 {
-                                    isValidViaValidatorInstance = false;
+                                    isValid = false;
                                 }
                             }
 
 
                             // good we have a candidate
-                            if (isValidViaValidatorInstance)
+                            if (isValid)
                             {
                                 var reportData = new ReportIdentification
                                 {

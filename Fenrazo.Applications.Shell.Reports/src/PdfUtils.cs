@@ -37,7 +37,6 @@ namespace Fenrazo.Applications.Shell.Reports
             {
                 int totalPageNumber = 0;
                 List<System.util.INullValueDictionary<string, object>> bookmarks = new List<System.util.INullValueDictionary<string, object>>();
-                string destinationFile = fileName;
 
                 Document document = null;
                 PdfCopy copy = null;
@@ -70,7 +69,7 @@ namespace Fenrazo.Applications.Shell.Reports
                                 // Page size, including rotation, comes from the first page of the
                                 // first existing file.
                                 document = new Document(reader.GetPageSizeWithRotation(1));
-                                stream = new FileStream(destinationFile, FileMode.Create);
+                                stream = new FileStream(fileName, FileMode.Create);
                                 copy = new PdfCopy(document, stream);
                                 document.Open();
                             }

@@ -310,11 +310,11 @@ namespace Fenrazo.Applications.Shell
                     // The query is lazy. Any() runs the services in ascending Priority and stops
                     // at the first one whose Run returns false, so later pre-login services never
                     // run after a failure.
-                    var prePostLoginStartupService = startupServices
+                    var failedPreLoginStartupServices = startupServices
                         .Where(service => service.Order == StartupOrder.PreLogin)
                         .OrderBy(service => service.Priority)
                         .Where(service => !service.Run());
-                    if (prePostLoginStartupService.Any())
+                    if (failedPreLoginStartupServices.Any())
                     {
                         Log.WriteInfo("One or more startup services failed. So we exit.");
                         return;
@@ -345,11 +345,11 @@ namespace Fenrazo.Applications.Shell
                     Log.WriteInfo("Run post-login (with db) startup services in priority order...");
                     // As with the pre-login query, Any() runs the services in priority order and
                     // stops at the first failure.
-                    var startupServiceRun = startupServices
+                    var failedPostLoginStartupServices = startupServices
                         .Where(service => service.Order == StartupOrder.PostLogin)
                         .OrderBy(service => service.Priority)
                         .Where(service => !service.Run());
-                    if (startupServiceRun.Any())
+                    if (failedPostLoginStartupServices.Any())
                     {
                         Log.WriteInfo("One or more startup services failed. So we exit.");
                         return;
@@ -487,7 +487,7 @@ namespace Fenrazo.Applications.Shell
 
                 // The configuration may have been written to a temporary file. That file is
                 // removed once the container has been configured from it.
-                if (configuration.HasFile && System.IO.File.Exists(configuration.FilePath))
+                if (configuration.HasFile && File.Exists(configuration.FilePath))
                     File.Delete(configuration.FilePath);
             }
         }
@@ -585,7 +585,7 @@ namespace Fenrazo.Applications.Shell
                 var moduleConfiguration = modules[loadedModuleAssembly];
                 HostConfig.ConfigureContainer(moduleConfiguration);
 
-                if (moduleConfiguration.HasFile && System.IO.File.Exists(moduleConfiguration.FilePath))
+                if (moduleConfiguration.HasFile && File.Exists(moduleConfiguration.FilePath))
                     File.Delete(moduleConfiguration.FilePath);
             }
 

@@ -489,16 +489,15 @@ namespace Fenrazo.Applications.Shell
                 Log.WriteInfo("Confirm Application Close");
                 string message = Properties.Resources.MessageConfirmApplicationClose;
                 string checkbox = Properties.Resources.MessageDontShowThisAgain;
-                string no = Framework.Properties.Resources.ButtonYes;
-                string yes = Framework.Properties.Resources.ButtonCancel;
+                string yes = Framework.Properties.Resources.ButtonYes;
+                string cancel = Framework.Properties.Resources.ButtonCancel;
                 bool cbChecked = false;
                 string choice = Framework.Messages.ShowDialog(message, Application.ProductName
-                                                , new[] { no, yes }, MessageIcons.Question
+                                                , new[] { yes, cancel }, MessageIcons.Question
                                                 , 1
                                                 , string.Empty, checkbox, ref cbChecked);
-                // The variable named no holds the Yes button text, so closing goes ahead only when
-                // that button is chosen. Any other result cancels.
-                e.Cancel = (choice != no);
+                // Closing goes ahead only when Yes is chosen. Any other result cancels.
+                e.Cancel = (choice != yes);
                 // The checkbox choice is saved even when the user cancels the close.
                 if (cbChecked)
                 {
@@ -608,7 +607,7 @@ namespace Fenrazo.Applications.Shell
                 string userGuideFile = Path.Combine(Application.StartupPath, Properties.Settings.Default.UserGuideFileName);
                 // Process.Start opens the document with its associated program. Failures such as a
                 // missing association go to Err.Handle.
-                if (File.Exists(userGuideFile) == true)
+                if (File.Exists(userGuideFile))
                     System.Diagnostics.Process.Start(userGuideFile);
                 else
                     Messages.ShowWarning(Properties.Resources.MessageUserGuideNotExist);
@@ -649,8 +648,7 @@ namespace Fenrazo.Applications.Shell
             // Every item wired to this handler must carry its IShellFeature in Tag. The cast sits
             // outside the try, so an item without one throws here instead of showing an error
             // message.
-            object o = ((ToolStripItem)sender).Tag;
-            IShellFeature feature = (IShellFeature)o;
+            IShellFeature feature = (IShellFeature)((ToolStripItem)sender).Tag;
             try
             {
                 switch (feature.ScreenStyle)

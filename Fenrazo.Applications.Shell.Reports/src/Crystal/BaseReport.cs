@@ -196,7 +196,7 @@ public abstract class BaseReport : IDisposable
         }
         else
         {
-            FormulaFieldDefinition formulaFieldDefinition1;
+            FormulaFieldDefinition subreportDefinition;
             // Every subreport that contains the field is updated, not just the first one.
             foreach (ReportDocument rd in ReportInstance.Subreports)
             {
@@ -204,9 +204,9 @@ public abstract class BaseReport : IDisposable
                 {
                     if (rd.ReportDefinition.ReportObjects[field] != null)
                     {
-                        formulaFieldDefinition1 =
+                        subreportDefinition =
                         (FormulaFieldDefinition)((FieldObject)rd.ReportDefinition.ReportObjects[field]).DataSource;
-                        formulaFieldDefinition1.Text = string.Format(formulaFieldDefinition1.Text, replacement);
+                        subreportDefinition.Text = string.Format(subreportDefinition.Text, replacement);
                     }
                 }
             }

@@ -215,22 +215,22 @@ namespace Fenrazo.Applications.Shell.Reports.Crystal
         {
             get
             {
-                Dictionary<string, object> hashtable = new Dictionary<string, object>();
+                Dictionary<string, object> refreshParameters = new Dictionary<string, object>();
                 // Only the first child of the filter panel is scanned, so the filter controls must
                 // sit inside a single container. A control name that appears twice throws on Add.
                 foreach (Control ctrl in panelFilter.Controls[0].Controls)
                 {
                     if (ctrl is DataEditor)
                     {
-                        hashtable.Add(ctrl.Name, ((DataEditor)ctrl).Value);
+                        refreshParameters.Add(ctrl.Name, ((DataEditor)ctrl).Value);
                     }
                     else if (ctrl is DateTimePicker)
                     {
-                        hashtable.Add(ctrl.Name, ((DateTimePicker)ctrl).Value);
+                        refreshParameters.Add(ctrl.Name, ((DateTimePicker)ctrl).Value);
                     }
                     else if (ctrl is NumericUpDown)
                     {
-                        hashtable.Add(ctrl.Name, ((NumericUpDown)ctrl).Value);
+                        refreshParameters.Add(ctrl.Name, ((NumericUpDown)ctrl).Value);
                     }
                     else if (ctrl is GroupBox)
                     {
@@ -239,18 +239,16 @@ namespace Fenrazo.Applications.Shell.Reports.Crystal
                             // Each radio button in a group box is stored under its own name as a
                             // checked flag.
                             if (subCtrl is RadioButton)
-                                hashtable.Add(subCtrl.Name, ((RadioButton)subCtrl).Checked);
+                                refreshParameters.Add(subCtrl.Name, ((RadioButton)subCtrl).Checked);
                         }
                     }
                     else if (ctrl is ComboBox)
                     {
-                        hashtable.Add(ctrl.Name, ((ComboBox)ctrl).SelectedValue);
+                        refreshParameters.Add(ctrl.Name, ((ComboBox)ctrl).SelectedValue);
                     }
                 }
 
-                RefreshEventArgs args = new RefreshEventArgs(hashtable);
-
-                return args;
+                return new RefreshEventArgs(refreshParameters);
             }
         }
 
@@ -328,7 +326,7 @@ namespace Fenrazo.Applications.Shell.Reports.Crystal
                 {                 
                     if (ctrl.Controls.Count > 0)
                     {
-                        TabControl tabControl = (TabControl)((PageView)ctrl).Controls[0];
+                        TabControl tabControl = (TabControl)ctrl.Controls[0];
                         tabControl.ItemSize = new Size(0, 1);
                         tabControl.SizeMode = TabSizeMode.Fixed;
                         tabControl.Appearance = TabAppearance.Buttons;

@@ -34,7 +34,7 @@ namespace Fenrazo.Applications.Shell.WinForms.Filters
     public int Month
     {
       get { return (int)numericUpDownMonth.Value; }
-      set { numericUpDownMonth.Value = (decimal)value; }
+      set { numericUpDownMonth.Value = value; }
     }
 
     /// <summary>
@@ -43,7 +43,7 @@ namespace Fenrazo.Applications.Shell.WinForms.Filters
     public int Year
     {
       get { return (int)numericUpDownYear.Value; }
-      set { numericUpDownYear.Value = (decimal)value; }
+      set { numericUpDownYear.Value = value; }
     }
 
     #endregion

@@ -47,7 +47,7 @@ public partial class LoginDialog : Form
         Text = Resources.LoginDialogText;
         Icon = Configuration.ApplicationIcon;
 
-        picIcon.Image = ((Icon)Resources.Key).ToBitmap();
+        picIcon.Image = Resources.Key.ToBitmap();
         buttonLogin.Text = Resources.ButtonLogin;
         buttonCancel.Text = Resources.ButtonCancel;
 

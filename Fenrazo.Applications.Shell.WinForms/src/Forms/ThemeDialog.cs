@@ -93,7 +93,7 @@ namespace Fenrazo.Applications.Shell.WinForms.Forms
             editorTheme.Text = this.ThemeNameById(themeId);
             // Seeds the working value with the starting theme, so Apply without a new pick
             // compares that id to UserThemeColor rather than a stale value.
-            Fenrazo.Applications.Shell.WinForms.Properties.Settings.Default.CurrentThemeColor = themeId; 
+            Settings.Default.CurrentThemeColor = themeId; 
         }
 
         private void ThemeDialog_FormClosed(object sender, FormClosedEventArgs e)
@@ -101,14 +101,14 @@ namespace Fenrazo.Applications.Shell.WinForms.Forms
             // Read the working id before it is reset to 0 below; swapping these two lines would
             // make Apply store 0. The working value is reset on every close, whatever the result.
             int themeId = Settings.Default.CurrentThemeColor;
-            Fenrazo.Applications.Shell.WinForms.Properties.Settings.Default.CurrentThemeColor = 0;
+            Settings.Default.CurrentThemeColor = 0;
             // Only Apply (DialogResult.OK) writes UserThemeColor, and only when it differs, so
             // Save runs just for a real change. Cancel or the close box leave the stored theme
             // untouched.
             if (this.DialogResult == DialogResult.OK && Settings.Default.UserThemeColor != themeId)
             {
-                Fenrazo.Applications.Shell.WinForms.Properties.Settings.Default.UserThemeColor = themeId;
-                Fenrazo.Applications.Shell.WinForms.Properties.Settings.Default.Save();
+                Settings.Default.UserThemeColor = themeId;
+                Settings.Default.Save();
             }
         }
 
@@ -120,7 +120,7 @@ namespace Fenrazo.Applications.Shell.WinForms.Forms
 
             if(themeId != null)
             {
-                Fenrazo.Applications.Shell.WinForms.Properties.Settings.Default.CurrentThemeColor = themeId.Value;
+                Settings.Default.CurrentThemeColor = themeId.Value;
                 // Repaints the dialog with the picked theme for a live preview. The stored user
                 // theme changes only on close.
                 this.ApplyThemeColors(themeId);

@@ -221,11 +221,11 @@ namespace Fenrazo.Applications.Shell.WinForms.ListViews
                         // move.
                         switch (Orientation)
                         {
-                            case global::Fenrazo.Applications.Shell.Enums.Orientation.Vertical:
+                            case Orientation.Vertical:
                                 Win32.EnableScrollBar(panelActions.Handle, (int)Win32.ScrollBarDirection.SB_HORZ, 3);
                                 Win32.ShowScrollBar(panelActions.Handle, (int)Win32.ScrollBarDirection.SB_HORZ, false);
                                 break;
-                            case global::Fenrazo.Applications.Shell.Enums.Orientation.Horizontal:
+                            case Orientation.Horizontal:
                                 Win32.EnableScrollBar(panelActions.Handle, (int)Win32.ScrollBarDirection.SB_VERT, 3);
                                 Win32.ShowScrollBar(panelActions.Handle, (int)Win32.ScrollBarDirection.SB_VERT, false);
                                 break;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using Fenrazo.Applications.Shell.WinForms.Forms;
-using Fenrazo.Applications.Shell.WinForms.Services;
 using Fenrazo.Applications.Shell.Interfaces;
 using Fenrazo.Applications.Shell.Services;
 

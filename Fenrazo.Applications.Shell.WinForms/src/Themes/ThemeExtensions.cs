@@ -22,7 +22,7 @@ namespace Fenrazo.Applications.Shell.WinForms.Themes
     /// Resolved once, when the class is first used. Every method below reads this same list, so
     /// themes registered in the container after that are not picked up.
     /// </summary>
-    private static IList<IThemeColors> availableThemes = new List<IThemeColors>(Host.Container.SafeResolveAll<IThemeColors>()).ToList();
+    private static IList<IThemeColors> availableThemes = Host.Container.SafeResolveAll<IThemeColors>().ToList();
 
     #endregion
 
@@ -42,8 +42,8 @@ namespace Fenrazo.Applications.Shell.WinForms.Themes
       // Fallback order: current setting, then user setting, then default setting, then the
       // standard theme's Id. A value of 0 counts as "not set", so a theme with Id 0 can never be
       // selected through these settings.
-      return Settings.Default.CurrentThemeColor == default(Int32) ? Settings.Default.UserThemeColor != default(Int32) ? Settings.Default.UserThemeColor : Settings.Default.DefaultThemeColor != 
-        default(Int32) ? Settings.Default.DefaultThemeColor : new StandardThemeColors().Id : Settings.Default.CurrentThemeColor;
+      return Settings.Default.CurrentThemeColor == 0 ? Settings.Default.UserThemeColor != 0 ? Settings.Default.UserThemeColor : Settings.Default.DefaultThemeColor != 0
+        ? Settings.Default.DefaultThemeColor : new StandardThemeColors().Id : Settings.Default.CurrentThemeColor;
     }
 
     public static Int32? ThemeIdByName(this Control control, String themeName)
@@ -80,7 +80,7 @@ namespace Fenrazo.Applications.Shell.WinForms.Themes
     /// <summary>
     /// Uses the theme's control colors. Nothing changes when the id matches no available theme.
     /// </summary>
-    public static void ApplyControlColors(this Control control, Int32? selectedTheme = default(Int32?))
+    public static void ApplyControlColors(this Control control, Int32? selectedTheme = null)
     {
       var themeToApply = ResolveTheme(control, selectedTheme);
 
@@ -94,7 +94,7 @@ namespace Fenrazo.Applications.Shell.WinForms.Themes
     /// <summary>
     /// Uses the theme's window colors. Nothing changes when the id matches no available theme.
     /// </summary>
-    public static void ApplyWindowColors(this Control control, Int32? selectedTheme = default(Int32?))
+    public static void ApplyWindowColors(this Control control, Int32? selectedTheme = null)
     {
       var themeToApply = ResolveTheme(control, selectedTheme);
 
@@ -102,7 +102,7 @@ namespace Fenrazo.Applications.Shell.WinForms.Themes
         control.ApplyCustomColors(themeToApply.WindowBackColor, themeToApply.WindowTextColor);
     }
 
-    public static void ApplyThemeColors(this Control control, Int32? selectedTheme = default(Int32?))
+    public static void ApplyThemeColors(this Control control, Int32? selectedTheme = null)
     {
       var themeToApply = ResolveTheme(control, selectedTheme);
 
@@ -295,7 +295,7 @@ namespace Fenrazo.Applications.Shell.WinForms.Themes
       };
     }
 
-    private static IThemeColors ResolveTheme(Control control, Int32? selectedTheme = default(Int32))
+    private static IThemeColors ResolveTheme(Control control, Int32? selectedTheme = 0)
     {
       // A null id means the theme from the saved settings is used.
       var themeToApply = selectedTheme ?? control.CurrentTheme();
@@ -311,16 +311,16 @@ namespace Fenrazo.Applications.Shell.WinForms.Themes
     /// </summary>
     private static IEnumerable<Component> GetComponents(Form form)
     {
-      var method =
+      var field =
         form.GetType().GetField("components",
                                 System.Reflection.BindingFlags.Instance |
                                 System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
 
-      if(method != default(System.Reflection.FieldInfo))
+      if(field != null)
       {
-        var components = method.GetValue(form) as IContainer;
+        var components = field.GetValue(form) as IContainer;
 
-        if(components != default(IContainer))
+        if(components != null)
           return components.Components.OfType<Component>();
       }
 

@@ -303,8 +303,8 @@ namespace Fenrazo.Applications.Shell.Controllers
         {
             // Selected by button reference. If the shown service has no action bound to this
             // button, the list is empty and nothing is called.
-            var methodInfos = ListViewActions[SelectedListViewService].Where(t => t.Button == sender).Select(t => t);
-            DispatchAction(SelectedListViewService, methodInfos);
+            var actions = ListViewActions[SelectedListViewService].Where(t => t.Button == sender);
+            DispatchAction(SelectedListViewService, actions);
         }
 
         void DispatchAction(string actionName, MethodInfo methodInfo, object sender, EventArgs args)
@@ -361,11 +361,11 @@ namespace Fenrazo.Applications.Shell.Controllers
 
                 // A true bool asks for a full reload with no parameters. Any other non-null,
                 // non-bool result is passed to OnRefresh. Null and false do nothing.
-                if (retValue is bool? && (((bool?)retValue == true)))
+                if (retValue is true)
                 {
                     Load(null);
                 }
-                else if (!(retValue is bool?) && (retValue != null))
+                else if (!(retValue is bool) && (retValue != null))
                 {
                     OnRefresh(retValue);
                 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Fenrazo.Applications.Framework;
-using Fenrazo.Applications.Shell.Controllers;
 using Fenrazo.Applications.Shell.Enums;
 using Fenrazo.Applications.Shell.Interfaces;
 

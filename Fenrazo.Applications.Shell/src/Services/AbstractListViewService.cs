@@ -6,7 +6,6 @@ using System.Reflection;
 using Fenrazo.Applications.Shell.Attributes;
 using Fenrazo.Applications.Shell.Controllers;
 using Fenrazo.Applications.Shell.Interfaces;
-using Fenrazo.Applications.Shell.Services;
 
 using Fenrazo.Applications.Framework;
 using Fenrazo.Applications.Framework.Attributes;
@@ -76,8 +75,7 @@ namespace Fenrazo.Applications.Shell.Services
         public override IBindingListView List(FiltersCollection filter = null)
         {
             var query = GetQueryable(filter);
-            var result = query != null ? query.ToBindingListView() : null;
-            return result;
+            return query != null ? query.ToBindingListView() : null;
         }
     }
 
@@ -105,8 +103,7 @@ namespace Fenrazo.Applications.Shell.Services
         public override IBindingListView List(FiltersCollection filter = null)
         {
             var query = GetQueryable(filter);
-            var result = query != null ? query.ToBindingListView() : null;
-            return result;
+            return query != null ? query.ToBindingListView() : null;
         }
     }
 }

@@ -25,8 +25,7 @@ namespace Fenrazo.Applications.Shell.Services
             var query = GetQuerySql(filter);
             // A null query gives a null list rather than an empty one, so callers must handle
             // null.
-            var result = query != null ? query.ToBindingListView() : null;
-            return result;
+            return query != null ? query.ToBindingListView() : null;
         }
     }
 }

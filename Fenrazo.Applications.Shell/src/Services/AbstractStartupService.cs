@@ -8,7 +8,7 @@ namespace Fenrazo.Applications.Shell.Services
     public abstract class AbstractStartupService : IStartupService
     {
         public abstract bool Run();
-        public virtual int Priority { get { return default(int); } }
+        public virtual int Priority { get { return 0; } }
         public virtual bool IsBackground { get { return false; } }
         public virtual StartupOrder Order { get { return StartupOrder.PostLogin; } }
     }
