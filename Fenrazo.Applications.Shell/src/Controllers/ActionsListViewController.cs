@@ -240,7 +240,7 @@ namespace Fenrazo.Applications.Shell.Controllers
                     LayoutControl(action.Button);
 
                     // Without this the button would start enabled until ToggleEnabledButtons runs.
-                    if (action.IsAllowed == false)
+                    if (!action.IsAllowed)
                     {
                         action.Button.Enabled = false;
                     }
@@ -445,7 +445,7 @@ namespace Fenrazo.Applications.Shell.Controllers
                     {
                         // An optional entity parameter gets null when nothing is selected. A
                         // required one raises a BusinessException, which shows as a warning.
-                        if (item == null && (info.IsOptional == false))
+                        if (item == null && !info.IsOptional)
                             throw new BusinessException(Resources.MessagesItemNotSelected);
 
                         retParams.Add(item);
