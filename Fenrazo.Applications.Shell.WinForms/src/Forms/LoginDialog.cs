@@ -160,17 +160,17 @@ public partial class LoginDialog : Form
         // numbered 01, 02 and so on. "#00" pads to two digits, so 7 becomes "07" and 123 stays
         // "123".
         int i = 0;
-        var dsDB = databaseDescriptor.GetDatabases(isPickerMode: true)
-                                     .Select(db => new { Name = db, Description = $"{++i:#00}. {databaseDescriptor.GetDescription(db) ?? Framework.Properties.Resources.MessageInvalidDataFile}" }).ToList();
+        var databases = databaseDescriptor.GetDatabases(isPickerMode: true)
+                                          .Select(db => new { Name = db, Description = $"{++i:#00}. {databaseDescriptor.GetDescription(db) ?? Framework.Properties.Resources.MessageInvalidDataFile}" }).ToList();
 
-        dataEditorDatabaseFile.ListDataSource = dsDB;
+        dataEditorDatabaseFile.ListDataSource = databases;
         // With no databases the create-new option is offered, with one it is selected, and with
         // several the selector opens.
-        if (!dsDB.Any())
+        if (!databases.Any())
         {
             dataEditorDatabaseFile.Text = Resources.StartupOptionCreateNewDatabase;
         }
-        else if (dsDB.Count() == 1)
+        else if (databases.Count() == 1)
         {
             dataEditorDatabaseFile.ListSelectedIndex = 0;
         }
